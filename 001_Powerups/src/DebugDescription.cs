@@ -1,0 +1,6 @@
+/// <summary>
+/// Base for the single debug payload held by each DebugEntryDescription.
+/// </summary>
+public abstract class DebugDescription : Description
+{
+}
