@@ -54,7 +54,14 @@ public class FacebookAccess
 	{
 		FacebookAccess.minimumRequiredPermissions = permissions;
 
-		facebookWrapper.Initialize (applicationId);
+		if (runner != null)
+		{
+			runner.StartCoroutine(DelayedInit(applicationId));
+		}
+		else
+		{
+			facebookWrapper.Initialize (applicationId);
+		}
 	}
 
 	private static IEnumerator DelayedInit(string applicationId)
@@ -517,7 +524,7 @@ public class FacebookAccess
 		facebookWrapper.GraphAPI(VERSION + query, HttpMethod.DELETE,
 		                       delegate (SocialResult result)
 		                       {
-		}, null);
+		}, (Dictionary<string, string>)null);
 	}
 
 	/// <summary>
@@ -530,7 +537,7 @@ public class FacebookAccess
 		facebookWrapper.GraphAPI(VERSION + query, HttpMethod.DELETE,
 		                       delegate (SocialResult result)
 		                       {
-		}, null);
+		}, (Dictionary<string, string>)null);
 	}
 	
 	/// <summary>
@@ -543,6 +550,8 @@ public class FacebookAccess
 			delegate (SocialResult result)
 			{
 				FacebookResponseType responseType = GetResponseType (result);
+
+				DebugUtils.Log(CreateQueryDebugString(query, httpMethod, formData, result), DebugConstantCore.DEBUG_CHANNEL_FACEBOOK);
 
 				T queryResult = null;
 

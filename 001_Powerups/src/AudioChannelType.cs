@@ -1,0 +1,8 @@
+/// <summary>
+/// The channels whose volume is set apart.
+/// </summary>
+public enum AudioChannelType
+{
+	Music,
+	Character
+}

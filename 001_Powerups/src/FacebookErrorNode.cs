@@ -1,0 +1,7 @@
+/// <summary>
+/// An error answer.
+/// </summary>
+public class FacebookErrorNode : JSONNode
+{
+	public FacebookErrorDataNode error;
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// The user's friends.
+/// </summary>
+public class FacebookFriendsNode : JSONNode
+{
+	public List<FacebookUserNode> data;
+}

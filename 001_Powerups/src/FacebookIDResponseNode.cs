@@ -1,0 +1,7 @@
+/// <summary>
+/// The id of what a call created.
+/// </summary>
+public class FacebookIDResponseNode : JSONNode
+{
+	public string id;
+}

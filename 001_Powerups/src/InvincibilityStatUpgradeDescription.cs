@@ -1,0 +1,6 @@
+/// <summary>
+/// Upgrades the duration of the giant.
+/// </summary>
+public class InvincibilityStatUpgradeDescription : StatUpgradeDescription
+{
+}

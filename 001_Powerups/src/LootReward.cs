@@ -1,0 +1,6 @@
+/// <summary>
+/// One reward of a loot.
+/// </summary>
+public abstract class LootReward
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A penguin the player can run as.
+/// </summary>
+public class PenguinDescription : Description
+{
+}

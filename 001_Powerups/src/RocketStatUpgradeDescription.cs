@@ -1,0 +1,6 @@
+/// <summary>
+/// Upgrades the distance the rocket flies.
+/// </summary>
+public class RocketStatUpgradeDescription : StatUpgradeDescription
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The star pickups, which the frenzy swaps.
+/// </summary>
+public class StarPickupDescription : GamePickupDescription
+{
+}

@@ -1,0 +1,5 @@
+// Stand-in for the social network SDK's callback type.
+namespace Melvadex
+{
+	public delegate void SocialDelegate(SocialResult result);
+}

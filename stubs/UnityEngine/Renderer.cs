@@ -1,0 +1,8 @@
+// Stand-in for the engine's UnityEngine.Renderer: draws nothing, holds its material.
+namespace UnityEngine
+{
+	public class Renderer : Component
+	{
+		public Material sharedMaterial { get; set; }
+	}
+}

@@ -1,0 +1,9 @@
+// Stand-in for the engine's UnityEngine.RuntimePlatform.
+namespace UnityEngine
+{
+	public enum RuntimePlatform
+	{
+		LinuxPlayer,
+		Android
+	}
+}
