@@ -10,6 +10,7 @@ public abstract class CloudDataStorage : DataStorage
 	protected CloudData savedDataCloud;
 	
 	private DataStorage localDataStorage;
+	private bool inConflict;
 	
 	public CloudDataStorage(DataStorage localDataStorage)
 	{
@@ -60,27 +61,33 @@ public abstract class CloudDataStorage : DataStorage
 	}
 	
 	/// <summary>
-	/// True when another device wrote the cloud copy and it differs from the local file.
+	/// True when, at the last pull, the cloud copy came from another device and differed from the
+	/// local file.
 	/// </summary>
 	protected bool IsInConflict()
 	{
-		if (savedDataCloud == null || savedDataCloud.data == null || savedDataCloud.deviceKey == GetDeviceKey())
-		{
-			return false;
-		}
-		
-		byte[] localData = localDataStorage.ReadAllBytes(savedDataCloud.name);
-		
-		return localData == null || !System.Linq.Enumerable.SequenceEqual(localData, savedDataCloud.data);
+		return inConflict;
 	}
 	
+	/// <summary>
+	/// A local file that is missing is filled from the cloud copy.
+	/// </summary>
 	protected void OnCloudDataReady()
 	{
 		ReadCloudData();
 		
-		if (savedDataCloud.data != null && localDataStorage.ReadAllBytes(savedDataCloud.name) == null)
+		inConflict = false;
+		if (savedDataCloud.data != null)
 		{
-			localDataStorage.WriteAllBytes(savedDataCloud.name, savedDataCloud.data);
+			byte[] localData = localDataStorage.ReadAllBytes(savedDataCloud.name);
+			if (localData == null)
+			{
+				localDataStorage.WriteAllBytes(savedDataCloud.name, savedDataCloud.data);
+			}
+			else
+			{
+				inConflict = savedDataCloud.deviceKey != GetDeviceKey() && !System.Linq.Enumerable.SequenceEqual(localData, savedDataCloud.data);
+			}
 		}
 	}
 	
