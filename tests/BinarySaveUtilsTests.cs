@@ -38,8 +38,9 @@ public class BinarySaveUtilsTests
 		Assert.Same(item.description, readItem.description);
 		Assert.Equal(3, readItem.GetComponent<Item.StackableComponent>().count);
 		Assert.Null(BinarySaveUtils.ReadDescription(reader));
-		Assert.Equal(time, BinarySaveUtils.ReadDateTime(reader));
-		Assert.Equal(DateTimeKind.Utc, time.Kind);
+		DateTime readTime = BinarySaveUtils.ReadDateTime(reader);
+		Assert.Equal(time, readTime);
+		Assert.Equal(DateTimeKind.Utc, readTime.Kind);
 		Assert.Equal(new List<int> { 4, 5 }, BinarySaveUtils.ReadIntList(reader));
 		Assert.Equal(new List<string> { "a", "b" }, BinarySaveUtils.ReadStringList(reader));
 	}
@@ -65,7 +66,7 @@ public class BinarySaveUtilsTests
 		byte[] data = new byte[6000];
 		new Random(2).NextBytes(data);
 		BinaryReader reader = new BinaryReader(new BZip2InputStream(new MemoryStream(BinarySaveUtils.CompressBytes(data))));
-		Assert.Equal(data[..5000], BinarySaveUtils.TryReadBytes(reader, 5000));
-		Assert.Equal(data[5000..], BinarySaveUtils.TryReadBytes(reader, 5000));
+		Assert.Equal(data[..1000], BinarySaveUtils.TryReadBytes(reader, 1000));
+		Assert.Equal(data[1000..], BinarySaveUtils.TryReadBytes(reader, 6000));
 	}
 }

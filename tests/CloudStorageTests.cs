@@ -50,8 +50,17 @@ public class CloudStorageTests
 	}
 
 	[Fact]
-	public void PullWhenSignedOutFailsAtOnceAndNothingIsPushed()
+	public void PullWhenSignedOutOrWhenTheSignInFailsPushesNothing()
 	{
+		PlayGameServices.failNextSignIn = true;
+		storage.PullFromCloud();
+		TestGame.RunFrames(1);
+		Assert.False(PlayGameServices.isSignedIn());
+		PlayGameServices.authenticate();
+		TestGame.RunFrames(1);
+		storage.WriteAllBytes("save", new byte[] { 1 });
+		Assert.Empty(PlayGameServices.snapshots);
+
 		TestGame.Reset();
 		storage.PullFromCloud();
 		PlayGameServices.authenticate();

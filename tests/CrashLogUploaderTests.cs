@@ -20,7 +20,6 @@ public class CrashLogUploaderTests
 			{
 				throw new Exception("503");
 			}
-			return "ok";
 		};
 	}
 

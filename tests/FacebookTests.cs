@@ -56,6 +56,14 @@ public class FacebookTests
 		Assert.False(FacebookAccess.IsSessionValid());
 		Assert.Null(FacebookAccess.GetLogin());
 		Assert.False(FacebookAccess.HasPermissions());
+
+		Action<bool> onLogin = success => outcomes.Add("login " + success);
+		FacebookAccess.loginEvent += onLogin;
+		SocialSdk.cancelNextLogin = true;
+		FacebookAccess.Login();
+		FacebookAccess.loginEvent -= onLogin;
+		Assert.Equal(new List<string> { "login False" }, outcomes);
+		Assert.Null(FacebookAccess.GetLogin());
 	}
 
 	[Fact]

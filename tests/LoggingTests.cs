@@ -32,14 +32,15 @@ public class LoggingTests
 		string log = CaptureEngineLog(delegate
 		{
 			DebugUtils.Log("first", "A");
+			DebugUtils.Log("second", "B");
 			DebugUtils.Log("fifth", "E");
 			DebugUtils.Log("dropped", "OFF");
 			DebugUtils.Log("plain");
 		});
-		Assert.Equal("<color=#FF8000>first</color>\n<color=#FF8000>fifth</color>\nplain\n", log.Replace("\r", string.Empty));
+		Assert.Equal("<color=#FF8000>first</color>\n<color=#4682B4>second</color>\n<color=#FF8000>fifth</color>\nplain\n", log.Replace("\r", string.Empty));
 
 		TestGame.RunFrames(1);
-		Assert.Equal(new List<string> { "first", "fifth", "plain" }, GUI.labels);
+		Assert.Equal(new List<string> { "first", "second", "fifth", "plain" }, GUI.labels);
 	}
 
 	[Fact]

@@ -1,12 +1,14 @@
-// Stand-in for the engine's UnityEngine.SystemInfo: this machine's description; the host may set
-// the device identifier.
+// Stand-in for the engine's UnityEngine.SystemInfo: this machine's description.
 using System;
 
 namespace UnityEngine
 {
 	public static class SystemInfo
 	{
-		public static string deviceUniqueIdentifier { get; set; } = Environment.MachineName;
+		public static string deviceUniqueIdentifier
+		{
+			get { return Environment.MachineName; }
+		}
 
 		public static string deviceModel
 		{

@@ -1,6 +1,6 @@
 // Stand-in for the engine's UnityEngine.WWW. There is no network: a request goes to the responder
-// that the host registered for its URL, whose answer is the text and whose exception is the
-// error. A URL with no responder ends with an error.
+// that the host registered for its URL, and an exception it throws is the request's error. A URL
+// with no responder ends with an error.
 using System;
 using System.Collections.Generic;
 
@@ -8,9 +8,7 @@ namespace UnityEngine
 {
 	public class WWW
 	{
-		public static readonly Dictionary<string, Func<WWWForm, string>> responders = new Dictionary<string, Func<WWWForm, string>>();
-
-		public string text { get; private set; }
+		public static readonly Dictionary<string, Action<WWWForm>> responders = new Dictionary<string, Action<WWWForm>>();
 
 		public string error { get; private set; }
 
@@ -18,7 +16,7 @@ namespace UnityEngine
 
 		public WWW(string url, WWWForm form)
 		{
-			Func<WWWForm, string> responder;
+			Action<WWWForm> responder;
 			if (!responders.TryGetValue(url, out responder))
 			{
 				error = "Cannot resolve destination host: " + url;
@@ -27,7 +25,7 @@ namespace UnityEngine
 			{
 				try
 				{
-					text = responder(form);
+					responder(form);
 				}
 				catch (Exception exception)
 				{
