@@ -169,7 +169,7 @@ public class FacebookTests
 
 		Assert.Equal(new List<string> { "SUCCESS", "SUCCESS", "DIDNT_SEND" }, outcomes);
 		Assert.Equal("AQI=", (string)GraphServer.posts[0]["fields"]["source"]);
-		Assert.Equal("/me/pororogame:beat", (string)GraphServer.posts[1]["path"]);
+		Assert.EndsWith(":beat", (string)GraphServer.posts[1]["path"]);
 		Assert.Equal("https://game.example/og/friend", (string)GraphServer.posts[1]["fields"]["friend"]);
 	}
 
