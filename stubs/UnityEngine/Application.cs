@@ -1,5 +1,5 @@
-// Stand-in for the engine's UnityEngine.Application: the platform and the folder for saved files,
-// both of which the host may set.
+// Stand-in for the engine's UnityEngine.Application: the platform, and the folder for saved files,
+// which the host may set.
 using System;
 using System.IO;
 
@@ -9,7 +9,10 @@ namespace UnityEngine
 	{
 		private static string dataPath = Path.Combine(AppContext.BaseDirectory, "PersistentData");
 
-		public static RuntimePlatform platform { get; set; }
+		public static RuntimePlatform platform
+		{
+			get { return RuntimePlatform.LinuxPlayer; }
+		}
 
 		public static string persistentDataPath
 		{
