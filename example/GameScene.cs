@@ -19,6 +19,7 @@ public class GameScene
 	public static GameScene Build()
 	{
 		GameScene scene = new GameScene();
+		new GameObject("DateTimeManager").AddComponent<DateTimeManager>();
 		new GameObject("MainController").AddComponent<MainController>();
 
 		GameObject mainCamera = new GameObject("Main Camera");
@@ -69,7 +70,6 @@ public class GameScene
 		scene.mainGame.playerLayer = PLAYER_LAYER;
 		scene.mainGame.noCollisionLayer = NO_COLLISION_LAYER;
 
-		new GameObject("DateTimeManager").AddComponent<DateTimeManager>();
 		new GameObject("Console").AddComponent<Console>();
 
 		scene.debugMenuGrid = Child(uiRoot, "DebugGrid", Vector3.zero).AddComponent<UIGrid>();

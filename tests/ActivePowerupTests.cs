@@ -99,17 +99,20 @@ public class ActivePowerupTests
 	}
 
 	[Fact]
-	public void IconFliesFromThePlayerToTheCountdownPanelAndGoes()
+	public void IconPopsUpFromThePlayerAndEndsOnThePlayersPointOnTheHud()
 	{
+		scene.player.speed = 0f;
+		TestGame.RunFrames(12);
 		TakeExtraLife();
 		FlyingPowerupIcon icon = scene.mainGame.hudPanel.GetComponentInChildren<FlyingPowerupIcon>();
 		Assert.Equal("extra_life(Clone)", icon.name);
 
 		TestGame.RunFrames(5);
 		Assert.Equal(icon.uiCamera.ViewportToWorldPoint(icon.flyToViewportPosition).y, icon.transform.position.y, 3);
-		Assert.Equal(Vector3.one.x, icon.transform.localScale.x, 3);
 		TestGame.RunFrames(12);
-		Assert.Equal(scene.mainGame.powerupCountDownPanel.transform.position.x, icon.transform.position.x, 3);
+		Vector3 end = icon.uiCamera.ViewportToWorldPoint(Camera.main.WorldToViewportPoint(scene.player.transform.position));
+		Assert.Equal(end.x, icon.transform.position.x, 3);
+		Assert.Equal(end.y, icon.transform.position.y, 3);
 		Assert.True(icon == null);
 	}
 }

@@ -123,6 +123,17 @@ public class PowerupEffectTests
 	}
 
 	[Fact]
+	public void GiantDestroyedWhileItsTintFadesLeavesThePenguinBlack()
+	{
+		Material material = scene.player.penguinContent.GetComponent<Renderer>().sharedMaterial;
+		ActivePowerup giant = Take(10007);
+		TestGame.RunFrames(22);
+		Object.Destroy(giant);
+		TestGame.RunFrames(1);
+		Assert.Equal(Color.black, material.color);
+	}
+
+	[Fact]
 	public void RocketFliesItsDistanceAndLandsOnALandingSection()
 	{
 		TestGame.RunFrames(10);

@@ -141,7 +141,8 @@ public class MainGame : MonoBehaviour
 	
 	/// <summary>
 	/// A power-up the player takes in the run: one already running may take it over, otherwise it
-	/// starts on the player. Its icon flies from the player to the countdown panel.
+	/// starts on the player. Its icon pops up from the player onto the HUD and flies back to the
+	/// player's point on it.
 	/// </summary>
 	public ActivePowerup TakePowerup(PowerupDescription powerupDescription)
 	{
@@ -157,7 +158,7 @@ public class MainGame : MonoBehaviour
 			icon.layer = hudPanel.layer;
 			FlyingPowerupIcon flyingPowerupIcon = icon.AddComponent<FlyingPowerupIcon>();
 			flyingPowerupIcon.startPosition = playerController.cachedTransform.position;
-			flyingPowerupIcon.endTransform = powerupCountDownPanel.transform;
+			flyingPowerupIcon.endTransform = playerController.cachedTransform;
 		}
 		
 		return activePowerup;

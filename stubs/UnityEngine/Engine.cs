@@ -216,7 +216,7 @@ namespace UnityEngine
 		private static void EndBehaviour(Component component)
 		{
 			Behaviour behaviour = component as Behaviour;
-			if (behaviour != null && behaviour.awoken)
+			if ((object)behaviour != null && behaviour.awoken)
 			{
 				UpdateLive(behaviour);
 				Call(behaviour, "OnDestroy", null);
