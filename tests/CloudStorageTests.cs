@@ -100,15 +100,43 @@ public class CloudStorageTests
 		Assert.Empty(PlayGameServices.snapshots);
 	}
 
-	[Fact]
-	public void SaveSurvivesANewMainControllerUntilTheGameIsReset()
+	private static GameScene Restart()
 	{
-		MainController.instance.AddItem(TestGame.Find<ItemDescription>(60006), 7);
-		new GameObject("MainController").AddComponent<MainController>();
-		Assert.Equal(5, MainController.instance.GetItemCount(TestGame.Find<ItemDescription>(60006)));
+		Engine.Reset();
+		return GameScene.Build();
+	}
 
-		new ResetGameDebugDescription().Start();
-		new GameObject("MainController").AddComponent<MainController>();
-		Assert.Equal(0, MainController.instance.GetItemCount(TestGame.Find<ItemDescription>(60006)));
+	[Fact]
+	public void ResetGameStaysResetAfterARestartThoughTheCloudHeldTheSave()
+	{
+		ItemDescription rocketUpgrade = TestGame.Find<ItemDescription>(60006);
+		TestGame.RunFrames(1);
+		MainController.instance.AddItem(rocketUpgrade, 2);
+		GameScene scene = Restart();
+		Assert.Equal(2, MainController.instance.GetItemCount(rocketUpgrade));
+
+		scene.debugMenuGrid.transform.GetChild(3).gameObject.SendMessage("OnClick");
+		Assert.Empty(MainController.instance.items);
+		Restart();
+		Assert.Equal(0, MainController.instance.GetItemCount(rocketUpgrade));
+	}
+
+	[Fact]
+	public void SaveRestoredFromTheCloudAtAColdStartIsLoadedAndKept()
+	{
+		ItemDescription rocketUpgrade = TestGame.Find<ItemDescription>(60006);
+		TestGame.RunFrames(1);
+		MainController.instance.AddItem(rocketUpgrade, 2);
+		byte[] snapshot = PlayGameServices.snapshots["data"];
+		TestGame.Reset();
+		PlayGameServices.snapshots["data"] = snapshot;
+
+		Restart();
+		Assert.Equal(0, MainController.instance.GetItemCount(rocketUpgrade));
+		TestGame.RunFrames(1);
+		Assert.Equal(2, MainController.instance.GetItemCount(rocketUpgrade));
+		MainController.instance.AddItem(TestGame.Find<ItemDescription>(60001), 1);
+		Restart();
+		Assert.Equal(2, MainController.instance.GetItemCount(rocketUpgrade));
 	}
 }

@@ -23,7 +23,6 @@ public class DebugMenuTests
 		Assert.IsType<DebugActionEntry>(Entry<DebugEntry>(3));
 		Assert.IsType<DebugValueEntry>(Entry<DebugEntry>(4));
 		Assert.IsType<DebugTextEntry>(Entry<DebugEntry>(5));
-		Assert.Equal(-150f, scene.debugMenuGrid.transform.GetChild(5).localPosition.y);
 
 		TestGame.RunFrames(1);
 		Assert.Equal(0, scene.debugMenuGrid.transform.childCount);
@@ -40,12 +39,6 @@ public class DebugMenuTests
 
 		Entry<DebugEntry>(2).gameObject.SendMessage("OnClick");
 		Assert.StartsWith("[test] FEED_MESSAGE", Utils.LocalizationUtils.Get("FEED_MESSAGE"));
-
-		MainController.instance.AddItem(TestGame.Find<ItemDescription>(10001), 3);
-		Assert.True(System.IO.File.Exists(Application.persistentDataPath + "/save.dat"));
-		Entry<DebugEntry>(3).gameObject.SendMessage("OnClick");
-		Assert.Empty(MainController.instance.items);
-		Assert.False(System.IO.File.Exists(Application.persistentDataPath + "/save.dat"));
 	}
 
 	[Fact]

@@ -1,12 +1,16 @@
+using System;
+using EventExtension;
 using UnityEngine;
 
 /// <summary>
 /// Keeps the game's files in the local storage handed to it and pushes each file written to the
 /// cloud, with this device's key and the game's version. When the cloud copy is ready, it fills a
-/// missing local file from it.
+/// missing local file from it and fires fileRestoredEvent with the file's name.
 /// </summary>
 public abstract class CloudDataStorage : DataStorage
 {
+	public event Action<string> fileRestoredEvent;
+	
 	protected CloudData savedDataCloud;
 	
 	private DataStorage localDataStorage;
@@ -83,6 +87,7 @@ public abstract class CloudDataStorage : DataStorage
 			if (localData == null)
 			{
 				localDataStorage.WriteAllBytes(savedDataCloud.name, savedDataCloud.data);
+				fileRestoredEvent.Fire(savedDataCloud.name);
 			}
 			else
 			{

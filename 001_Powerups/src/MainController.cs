@@ -4,9 +4,9 @@ using System.IO;
 using UnityEngine;
 
 /// <summary>
-/// Starts the game and owns the player's save: the coins and the items in stock, power-ups and stat
-/// upgrades, whose stack count is their level. The save is kept in the snapshot storage over the
-/// local files.
+/// Starts the game and owns the player's save: the items in stock, power-ups and stat upgrades,
+/// whose stack count is their level. The save is kept in the snapshot storage over the local files,
+/// and is loaded again when the cloud copy restores it.
 /// </summary>
 public class MainController : MonoBehaviour
 {
@@ -18,7 +18,6 @@ public class MainController : MonoBehaviour
 	public static MainController instance;
 	
 	public bool isPaused;
-	public int coins;
 	public List<Item.BaseItem> items = new List<Item.BaseItem>();
 	public CloudDataStorage dataStorage;
 	
@@ -29,6 +28,7 @@ public class MainController : MonoBehaviour
 		DescriptionDatabase.Load();
 		
 		dataStorage = new GooglePlaySnapshotDataStorage(new LocalDataStorage());
+		dataStorage.fileRestoredEvent += delegate(string name) { LoadSave(); };
 		GooglePlayGameServicesAccess.Authenticate();
 		dataStorage.PullFromCloud();
 		LoadSave();
@@ -72,12 +72,14 @@ public class MainController : MonoBehaviour
 		WriteSave();
 	}
 	
+	/// <summary>
+	/// Writes the empty save over the old one, so that the cloud copy does not fill it back in.
+	/// </summary>
 	public void DeleteSave()
 	{
-		dataStorage.Delete(SAVE_FILE_NAME);
-		
-		coins = 0;
 		items.Clear();
+		
+		WriteSave();
 	}
 	
 	private void LoadSave()
@@ -90,7 +92,6 @@ public class MainController : MonoBehaviour
 		
 		using (BinaryReader reader = new BinaryReader(new MemoryStream(bytes)))
 		{
-			coins = reader.ReadInt32();
 			int count = reader.ReadInt32();
 			for (int i = 0; i < count; i++)
 			{
@@ -104,7 +105,6 @@ public class MainController : MonoBehaviour
 		using (MemoryStream stream = new MemoryStream())
 		{
 			BinaryWriter writer = new BinaryWriter(stream);
-			writer.Write(coins);
 			writer.Write(items.Count);
 			foreach (Item.BaseItem item in items)
 			{
