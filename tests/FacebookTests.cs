@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Melvadex;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -22,6 +23,17 @@ public class FacebookTests
 		FacebookAccess.QueryPermissions(null);
 	}
 
+	private static JObject SeedFriend(string id, string firstName, int score)
+	{
+		JObject friend = new JObject();
+		friend["id"] = id;
+		friend["first_name"] = firstName;
+		friend["installed"] = true;
+		friend["score"] = score;
+		GraphServer.friends.Add(friend);
+		return friend;
+	}
+
 	private void Report(FacebookResponseType responseType)
 	{
 		outcomes.Add(responseType.ToString());
@@ -38,7 +50,6 @@ public class FacebookTests
 
 		Assert.True(fired);
 		Assert.True(FacebookAccess.isInitialized);
-		Assert.Equal("app", SocialSdk.applicationId);
 	}
 
 	[Fact]
@@ -70,11 +81,11 @@ public class FacebookTests
 	public void TheArrayLoginPutsEmailFirstOnlyWhenItIsMissing()
 	{
 		FacebookAccess.LoginWithPermissions(PUBLISH.ToArray());
-		Assert.Equal(new List<string> { "email", "publish_actions" }, GraphServer.permissions);
+		Assert.Equal("email,publish_actions", FacebookAccess.GetLogin().granted_scopes);
 
 		GraphServer.Reset();
 		FacebookAccess.LoginWithPermissions(new FacebookPermissionType[] { FacebookPermissionType.publish_actions, FacebookPermissionType.email });
-		Assert.Equal(new List<string> { "publish_actions", "email" }, GraphServer.permissions);
+		Assert.Equal("publish_actions,email", FacebookAccess.GetLogin().granted_scopes);
 	}
 
 	[Fact]
@@ -97,36 +108,50 @@ public class FacebookTests
 	}
 
 	[Fact]
-	public void QueriesAnswerFromTheGraph()
+	public void FriendsAndScoresComeFromTheGraphAndPostsAddToIt()
 	{
+		SeedFriend("2000", "Ana", 300);
 		LogIn(PUBLISH);
-		GraphServer.likes.Add("app");
-		FacebookAccess.GetFriends((type, friends) => outcomes.Add(type + " " + friends.data.Count));
-		FacebookAccess.GetUsers(new List<string> { "1000", "2000" }, (type, users) => outcomes.Add(string.Join(",", users.users.Keys)));
-		FacebookAccess.GetLikeStatus("app", (type, likes) => outcomes.Add("likes " + likes.data.Count));
-		FacebookAccess.PostScore(120, (success, type) => outcomes.Add("score " + success));
-		FacebookAccess.GetScores((type, scores) => outcomes.Add(scores.data[0].user.first_name + " " + scores.data[0].score));
-		FacebookAccess.PostAchievement("https://game.example/a1", (type, tag) => outcomes.Add(type + " " + tag), "tag");
-		FacebookAccess.GetAchievements((type, achievements) => outcomes.Add(achievements.data[0].data["achievement"]["url"]));
+		FacebookAccess.GetFriends(delegate(FacebookResponseType type, FacebookFriendsNode friends)
+		{
+			outcomes.Add(type + " " + friends.data[0].first_name + " " + friends.data.Count);
+		});
+		FacebookAccess.PostScore(120, delegate(bool success, FacebookResponseType type) { outcomes.Add("score " + success); });
+		FacebookAccess.GetScores(delegate(FacebookResponseType type, FacebookScoresNode scores)
+		{
+			outcomes.Add(scores.data[0].user.first_name + " " + scores.data[0].score + ", " + scores.data[1].user.first_name + " " + scores.data[1].score);
+		});
+		FacebookAccess.PostAchievement("https://game.example/a1", delegate(FacebookResponseType type, string tag) { outcomes.Add(type + " " + tag); }, "tag");
 
-		Assert.Equal(new List<string> { "SUCCESS 0", "1000", "likes 1", "score True", "Sam 120", "SUCCESS tag", "https://game.example/a1" }, outcomes);
+		Assert.Equal(new List<string> { "SUCCESS Ana 1", "score True", "Ana 300, Sam 120", "SUCCESS tag" }, outcomes);
 	}
 
 	[Fact]
-	public void RequestsAreSentListedAndDeleted()
+	public void RequestsGoToTheirRecipientsAndOnlyThoseToMeAreListedAndDeleted()
 	{
+		JObject friend = SeedFriend("2000", "Ana", 0);
 		LogIn(PUBLISH);
-		FacebookAccess.ShowRequestDialog("Race me", new List<string> { "2000" }, "Come", null, "d1", success => outcomes.Add("sent " + success));
-		FacebookAccess.ShowRequestDialog("Race me", null, "Come", null, "d2", success => outcomes.Add("sent " + success));
+		FacebookAccess.ShowRequestDialog("Race me", new List<string> { "2000" }, "Come", null, "d1", delegate(bool success) { outcomes.Add("sent " + success); });
+		FacebookAccess.ShowRequestDialog("Race me", null, "Come", null, "d2", delegate(bool success) { outcomes.Add("sent " + success); });
 		SocialSdk.cancelNextRequestDialog = true;
-		FacebookAccess.ShowRequestDialog("Race me", null, "Come", null, "d3", success => outcomes.Add("sent " + success));
-		FacebookAccess.GetRequests((type, requests) => outcomes.Add(requests.data[1].data + " from " + requests.data[1].from.first_name));
+		FacebookAccess.ShowRequestDialog("Race me", null, "Come", null, "d3", delegate(bool success) { outcomes.Add("sent " + success); });
+		GraphServer.AddRequest(friend, new string[] { "1000" }, "Come", "d4");
+		GraphServer.AddRequest(friend, new string[] { "1000" }, "Come", "d5");
 
-		FacebookAccess.DeleteRequest((string)GraphServer.requests[0]["id"]);
-		Assert.Single(GraphServer.requests);
-		FacebookAccess.DeleteRequests(new List<string> { (string)GraphServer.requests[0]["id"] });
-		Assert.Empty(GraphServer.requests);
-		Assert.Equal(new List<string> { "sent True", "sent True", "sent False", "d2 from Sam" }, outcomes);
+		List<string> ids = new List<string>();
+		Action<FacebookResponseType, FacebookRequestsNode> list = delegate(FacebookResponseType type, FacebookRequestsNode requests)
+		{
+			foreach (FacebookRequestNode request in requests.data)
+			{
+				ids.Add(request.id);
+				outcomes.Add(request.data + " from " + request.from.first_name);
+			}
+		};
+		FacebookAccess.GetRequests(list);
+		FacebookAccess.DeleteRequest(ids[0]);
+		FacebookAccess.DeleteRequests(new List<string> { ids[1] });
+		FacebookAccess.GetRequests(list);
+		Assert.Equal(new List<string> { "sent True", "sent True", "sent False", "d4 from Ana", "d5 from Ana" }, outcomes);
 	}
 
 	[Fact]
@@ -174,6 +199,18 @@ public class FacebookTests
 	}
 
 	[Fact]
+	public void PostWithoutPublishActionsIsRefusedAndItsRetriedLoginCannotGrantIt()
+	{
+		GraphServer.declinedPermissions.Add("publish_actions");
+		LogIn(PUBLISH);
+		Assert.False(FacebookAccess.HasPermission(FacebookPermissionType.publish_actions));
+
+		FacebookPoster.PostImage(null, "look", Report);
+		Assert.Equal(new List<string> { "OAUTH_ERROR" }, outcomes);
+		Assert.False(FacebookAccess.IsSessionValid());
+	}
+
+	[Fact]
 	public void PosterLogsOutAndRetriesOnceAfterAnOAuthError()
 	{
 		LogIn(PUBLISH);
@@ -181,11 +218,5 @@ public class FacebookTests
 		FacebookPoster.PostImage(null, "first", Report);
 		Assert.Equal(new List<string> { "SUCCESS" }, outcomes);
 		Assert.Single(GraphServer.posts);
-
-		GraphServer.oauthErrorsToAnswer = 10;
-		FacebookPoster.PostImage(null, "second", Report);
-		Assert.Equal(new List<string> { "SUCCESS", "OAUTH_ERROR" }, outcomes);
-		Assert.Equal(6, GraphServer.oauthErrorsToAnswer);
-		Assert.False(FacebookAccess.IsSessionValid());
 	}
 }

@@ -45,6 +45,6 @@ public class FacebookWrapperOfficial : FacebookWrapper
 	
 	public override void ShowRequestDialog(string message, string[] to = null, List<object> filters = null, string[] excludeIds = null, int? maxRecipients = null, string data = "", string title = "", SocialDelegate callback = null, string actionType = null, string objectId = null)
 	{
-		SocialSdk.AppRequest(message, to, data, title, callback);
+		SocialSdk.AppRequest(message, to, filters, excludeIds, maxRecipients, data, title, callback, actionType, objectId);
 	}
 }

@@ -1,6 +1,8 @@
 // Stand-in for the social network SDK's calls: initialise, the session, log in and out, Graph
-// calls and the request dialog, answered at once by the in-memory GraphServer. The host may set
-// the next login or request dialog to be cancelled.
+// calls and the request dialog, answered at once by the in-memory GraphServer. The login dialog
+// grants each permission asked for but those the host marked declined; the request dialog with no
+// recipients sends to the friends, leaving out excludeIds and stopping at maxRecipients. The host
+// may set the next login or request dialog to be cancelled.
 using System;
 using System.Collections.Generic;
 using Newtonsoft.Json.Linq;
@@ -12,12 +14,10 @@ namespace Melvadex
 	{
 		public static bool cancelNextLogin;
 		public static bool cancelNextRequestDialog;
-		public static string applicationId { get; private set; }
 		public static bool isLoggedIn { get; private set; }
 
 		public static void Init(string appId, Action onInitComplete)
 		{
-			applicationId = appId;
 			onInitComplete();
 		}
 
@@ -34,12 +34,22 @@ namespace Melvadex
 				isLoggedIn = true;
 				foreach (string permission in scope.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
 				{
-					GraphServer.Grant(permission);
+					GraphServer.Ask(permission);
 				}
+
+				List<string> granted = new List<string>();
+				foreach (KeyValuePair<string, string> permission in GraphServer.permissions)
+				{
+					if (permission.Value == "granted")
+					{
+						granted.Add(permission.Key);
+					}
+				}
+
 				JObject login = new JObject();
 				login["user_id"] = GraphServer.me["id"];
 				login["access_token"] = "token-" + GraphServer.me["id"];
-				login["granted_scopes"] = string.Join(",", GraphServer.permissions.ToArray());
+				login["granted_scopes"] = string.Join(",", granted.ToArray());
 				result.Text = login.ToString();
 			}
 			if (callback != null)
@@ -72,7 +82,8 @@ namespace Melvadex
 			API(query, method, callback, fields);
 		}
 
-		public static void AppRequest(string message, string[] to, string data, string title, SocialDelegate callback)
+		public static void AppRequest(string message, string[] to, List<object> filters, string[] excludeIds,
+			int? maxRecipients, string data, string title, SocialDelegate callback, string actionType, string objectId)
 		{
 			SocialResult result;
 			if (!isLoggedIn)
@@ -87,13 +98,31 @@ namespace Melvadex
 			}
 			else
 			{
+				string[] recipients = to ?? Recipients(excludeIds, maxRecipients);
 				result = new SocialResult();
-				result.Text = GraphServer.AddRequest(message, to, data).ToString();
+				result.Text = GraphServer.AddRequest(GraphServer.me, recipients, message, data).ToString();
 			}
 			if (callback != null)
 			{
 				callback(result);
 			}
+		}
+
+		private static string[] Recipients(string[] excludeIds, int? maxRecipients)
+		{
+			List<string> recipients = new List<string>();
+			foreach (JObject friend in GraphServer.friends)
+			{
+				if (recipients.Count == maxRecipients)
+				{
+					break;
+				}
+				if (excludeIds == null || Array.IndexOf(excludeIds, (string)friend["id"]) < 0)
+				{
+					recipients.Add((string)friend["id"]);
+				}
+			}
+			return recipients.ToArray();
 		}
 	}
 }
