@@ -7,15 +7,14 @@ public class CrashLogUploaderTests
 {
 	private GameScene scene = TestGame.NewScene();
 	private List<string> requests = new List<string>();
+	private List<WWWForm> forms = new List<WWWForm>();
 
 	private void Respond(string url, bool fail)
 	{
 		WWW.responders[url] = delegate(WWWForm form)
 		{
 			requests.Add(url + " " + form.fields["data"]);
-			Assert.Equal(GameVersion.APP_VERSION, form.fields["gameversion"]);
-			Assert.Equal(SystemInfo.deviceUniqueIdentifier, form.fields["deviceid"]);
-			Assert.Equal(Application.platform.ToString(), form.fields["platform"]);
+			forms.Add(form);
 			if (fail)
 			{
 				throw new Exception("503");
@@ -32,6 +31,12 @@ public class CrashLogUploaderTests
 		TestGame.RunFrames(3);
 
 		Assert.Equal(new List<string> { "https://crashlog.example/upload AQID", "https://crashlog-proxy.example/upload AQID" }, requests);
+		Assert.All(forms, delegate(WWWForm form)
+		{
+			Assert.Equal(GameVersion.APP_VERSION, form.fields["gameversion"]);
+			Assert.Equal(SystemInfo.deviceUniqueIdentifier, form.fields["deviceid"]);
+			Assert.Equal(Application.platform.ToString(), form.fields["platform"]);
+		});
 	}
 
 	[Fact]

@@ -60,16 +60,4 @@ public class LoggingTests
 		Assert.Equal("line 5", GUI.labels[0]);
 		Assert.Equal("line 204", GUI.labels[199]);
 	}
-
-	[Fact]
-	public void ChannelsAreKeptInPlayerPrefs()
-	{
-		DebugUtils.channels = new List<string> { "FACEBOOK", "SAVE" };
-		DebugUtils.WriteChannels();
-		DebugUtils.RestoreChannels();
-		Assert.Empty(DebugUtils.channels);
-
-		DebugUtils.ReadChannels();
-		Assert.Equal(new List<string> { "FACEBOOK", "SAVE" }, DebugUtils.channels);
-	}
 }

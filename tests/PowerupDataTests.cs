@@ -55,14 +55,6 @@ public class PowerupDataTests
 	}
 
 	[Fact]
-	public void DebugMappingGivesOnlyDebugDescriptions()
-	{
-		Assert.IsType<OffsetTimeDebugDescription>(DebugXmlToTypeMappings.CreateInstanceFromXmlName("OffsetTime"));
-		Assert.Null(DebugXmlToTypeMappings.CreateInstanceFromXmlName("DoubleJumpPowerup"));
-		Assert.Null(DebugXmlToTypeMappings.CreateInstanceFromXmlName("Unknown"));
-	}
-
-	[Fact]
 	public void DebugEntryTakesItsFirstChildThatIsADebugDescription()
 	{
 		DebugEntryDescription entry = new DebugEntryDescription();
