@@ -119,11 +119,15 @@ public class FacebookTests
 		FacebookAccess.PostScore(120, delegate(bool success, FacebookResponseType type) { outcomes.Add("score " + success); });
 		FacebookAccess.GetScores(delegate(FacebookResponseType type, FacebookScoresNode scores)
 		{
-			outcomes.Add(scores.data[0].user.first_name + " " + scores.data[0].score + ", " + scores.data[1].user.first_name + " " + scores.data[1].score);
+			foreach (FacebookScoreNode score in scores.data)
+			{
+				outcomes.Add(score.user.first_name + " " + score.score);
+			}
 		});
-		FacebookAccess.PostAchievement("https://game.example/a1", delegate(FacebookResponseType type, string tag) { outcomes.Add(type + " " + tag); }, "tag");
+		Action<FacebookResponseType, string> posted = delegate(FacebookResponseType type, string tag) { outcomes.Add(type + " " + tag); };
+		FacebookAccess.PostAchievement("https://game.example/a1", posted, "tag");
 
-		Assert.Equal(new List<string> { "SUCCESS Ana 1", "score True", "Ana 300, Sam 120", "SUCCESS tag" }, outcomes);
+		Assert.Equal(new List<string> { "SUCCESS Ana 1", "score True", "Ana 300", "Sam 120", "SUCCESS tag" }, outcomes);
 	}
 
 	[Fact]
@@ -131,15 +135,17 @@ public class FacebookTests
 	{
 		JObject friend = SeedFriend("2000", "Ana", 0);
 		LogIn(PUBLISH);
-		FacebookAccess.ShowRequestDialog("Race me", new List<string> { "2000" }, "Come", null, "d1", delegate(bool success) { outcomes.Add("sent " + success); });
-		FacebookAccess.ShowRequestDialog("Race me", null, "Come", null, "d2", delegate(bool success) { outcomes.Add("sent " + success); });
+		Action<bool> sent = delegate(bool success) { outcomes.Add("sent " + success); };
+		FacebookAccess.ShowRequestDialog("Race me", new List<string> { "2000" }, "Come", null, "d1", sent);
+		FacebookAccess.ShowRequestDialog("Race me", null, "Come", null, "d2", sent);
 		SocialSdk.cancelNextRequestDialog = true;
-		FacebookAccess.ShowRequestDialog("Race me", null, "Come", null, "d3", delegate(bool success) { outcomes.Add("sent " + success); });
+		FacebookAccess.ShowRequestDialog("Race me", null, "Come", null, "d3", sent);
 		GraphServer.AddRequest(friend, new string[] { "1000" }, "Come", "d4");
 		GraphServer.AddRequest(friend, new string[] { "1000" }, "Come", "d5");
 
 		List<string> ids = new List<string>();
-		Action<FacebookResponseType, FacebookRequestsNode> list = delegate(FacebookResponseType type, FacebookRequestsNode requests)
+		Action<FacebookResponseType, FacebookRequestsNode> list;
+		list = delegate(FacebookResponseType type, FacebookRequestsNode requests)
 		{
 			foreach (FacebookRequestNode request in requests.data)
 			{
