@@ -1,3 +1,4 @@
+using System.IO;
 using Prime31;
 using UnityEngine;
 using Xunit;
@@ -137,6 +138,20 @@ public class CloudStorageTests
 		Assert.Equal(2, MainController.instance.GetItemCount(rocketUpgrade));
 		MainController.instance.AddItem(TestGame.Find<ItemDescription>(60001), 1);
 		Restart();
+		Assert.Equal(2, MainController.instance.GetItemCount(rocketUpgrade));
+	}
+
+	[Fact]
+	public void SaveRestoredFromTheCloudWhileSignedInIsLoadedOnce()
+	{
+		ItemDescription rocketUpgrade = TestGame.Find<ItemDescription>(60006);
+		TestGame.RunFrames(1);
+		MainController.instance.AddItem(rocketUpgrade, 2);
+		File.Delete(Path.Combine(Application.persistentDataPath, "save.dat"));
+		Assert.True(PlayGameServices.isSignedIn());
+
+		Restart();
+		Assert.Single(MainController.instance.items);
 		Assert.Equal(2, MainController.instance.GetItemCount(rocketUpgrade));
 	}
 }

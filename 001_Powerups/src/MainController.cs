@@ -28,10 +28,10 @@ public class MainController : MonoBehaviour
 		DescriptionDatabase.Load();
 		
 		dataStorage = new GooglePlaySnapshotDataStorage(new LocalDataStorage());
-		dataStorage.fileRestoredEvent += delegate(string name) { LoadSave(); };
 		GooglePlayGameServicesAccess.Authenticate();
 		dataStorage.PullFromCloud();
 		LoadSave();
+		dataStorage.fileRestoredEvent += delegate(string name) { LoadSave(); };
 		
 		FacebookAccess.Initialize(FACEBOOK_APPLICATION_ID, FACEBOOK_MINIMUM_PERMISSIONS, this);
 	}
