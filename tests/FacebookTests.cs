@@ -62,6 +62,8 @@ public class FacebookTests
 		Assert.True(FacebookAccess.HasPermission(FacebookPermissionType.publish_actions));
 		Assert.True(FacebookAccess.HasPermissions(PUBLISH));
 		Assert.True(FacebookAccess.HasMinimumPermissions());
+		FacebookAccess.EnsurePermissions(PUBLISH);
+		Assert.Equal("email,publish_actions", FacebookAccess.GetLogin().granted_scopes);
 
 		FacebookAccess.Logout();
 		Assert.False(FacebookAccess.IsSessionValid());
@@ -205,7 +207,7 @@ public class FacebookTests
 	}
 
 	[Fact]
-	public void PostWithoutPublishActionsIsRefusedAndItsRetriedLoginCannotGrantIt()
+	public void PostWithoutPublishActionsIsRefusedAndAFailedLoginIsReported()
 	{
 		GraphServer.declinedPermissions.Add("publish_actions");
 		LogIn(PUBLISH);
@@ -214,6 +216,10 @@ public class FacebookTests
 		FacebookPoster.PostImage(null, "look", Report);
 		Assert.Equal(new List<string> { "OAUTH_ERROR" }, outcomes);
 		Assert.False(FacebookAccess.IsSessionValid());
+
+		SocialSdk.cancelNextLogin = true;
+		FacebookPoster.PostImage(null, "look", Report);
+		Assert.Equal(new List<string> { "OAUTH_ERROR", "ERROR" }, outcomes);
 	}
 
 	[Fact]

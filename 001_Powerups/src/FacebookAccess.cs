@@ -175,7 +175,7 @@ public class FacebookAccess
 
 	/// <summary>
 	/// Logs in again only if the session is gone or a cached permission is missing. Otherwise it
-	/// replays OnLogin so loginEvent listeners are still called.
+	/// fires loginEvent with success and keeps the cached login.
 	/// </summary>
 	public static void EnsurePermissions(List<FacebookPermissionType> permissions)
 	{
@@ -189,7 +189,7 @@ public class FacebookAccess
 		}
 		else
 		{
-			OnLogin(new SocialResult());
+			loginEvent.Fire(true);
 		}
 	}
 

@@ -82,12 +82,12 @@ public abstract class FacebookPoster
 	}
 	
 	/// <summary>
-	/// Without provideLogin, every result goes straight to the handler. OAUTH_ERROR logs out and
-	/// retries login while loginRetryCount is positive, then reports the error.
+	/// Every result goes straight to the handler, except OAUTH_ERROR with provideLogin: that logs
+	/// out and retries login while loginRetryCount is positive, then reports the error.
 	/// </summary>
 	protected void Complete(FacebookResponseType responseType)
 	{
-		if ((responseType == FacebookResponseType.SUCCESS) || (provideLogin == false))
+		if ((responseType != FacebookResponseType.OAUTH_ERROR) || (provideLogin == false))
 		{
 			if (completionHandler != null)
 			{
