@@ -47,7 +47,7 @@ public class GameScene
 		BlobShadow shadow = Child(playerObject, "Shadow", Vector3.zero).AddComponent<BlobShadow>();
 		GameObject penguinContent = Child(playerObject, "PenguinContent", Vector3.zero);
 		Material penguinMaterial = new Material();
-		penguinMaterial.color = Color.black;
+		penguinMaterial.color = Color.white;
 		penguinContent.AddComponent<Renderer>().sharedMaterial = penguinMaterial;
 		penguinContent.AddComponent<Animation>();
 		Child(penguinContent, PenguinParts.VACUUM, Vector3.zero).SetActive(false);

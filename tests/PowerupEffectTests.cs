@@ -91,6 +91,7 @@ public class PowerupEffectTests
 		TestGame.RunFrames(8);
 		Assert.All(Pickup.allActivePickups, pickup => Assert.NotNull(pickup.gameObject.GetComponentInChildren<FishMagnetEffect>()));
 		Assert.True(Pickup.allActivePickups[0].transform.position.y < 1f);
+		Take(10006);
 
 		RunUntilFinished(magnet);
 		TestGame.RunFrames(8);
@@ -109,6 +110,7 @@ public class PowerupEffectTests
 		Assert.True(scene.player.invincible);
 		Assert.Equal(3.5f, scene.player.blobShadow.scale);
 		Assert.Equal("spin", scene.player.penguinContent.GetComponent<Animation>().playing);
+		Take(10007);
 		chaseCamera.height = 10f;
 
 		TestGame.RunFrames(22);
@@ -117,20 +119,21 @@ public class PowerupEffectTests
 		Assert.Equal(70000, scene.player.activePenguinDescription.id);
 		Assert.False(scene.player.invincible);
 		Assert.Equal(1f, scene.player.blobShadow.scale);
-		Assert.Equal(Color.black, material.color);
+		Assert.Equal(Color.white, material.color);
+		Assert.True(scene.player.GetComponent<AudioSource>() == null);
 		Assert.Equal(3f, chaseCamera.height);
 		Assert.Equal(1f, scene.player.transform.localScale.y);
 	}
 
 	[Fact]
-	public void GiantDestroyedWhileItsTintFadesLeavesThePenguinBlack()
+	public void GiantDestroyedWhileItsTintFadesTakesTheTintOff()
 	{
 		Material material = scene.player.penguinContent.GetComponent<Renderer>().sharedMaterial;
 		ActivePowerup giant = Take(10007);
 		TestGame.RunFrames(22);
 		Object.Destroy(giant);
 		TestGame.RunFrames(1);
-		Assert.Equal(Color.black, material.color);
+		Assert.Equal(Color.white, material.color);
 	}
 
 	[Fact]

@@ -25,14 +25,18 @@ public class FishMagnetPowerup : ActivePowerup
 		
 		SetFishMagnetEffectOnAllFishPickups(true);
 		
-		// A new modifier is made on every Restart; Finish removes only the latest one.
+		// A new modifier replaces the one from an earlier Restart; Finish removes it.
+		MainGame.instance.fishPickupGenerator.RemovePickupModifier(pickupModifier);
 		pickupModifier = new FishMagnetPickupModifier(this);
 		MainGame.instance.fishPickupGenerator.AddPickupModifier(pickupModifier);
 		
 		if (loopAudioClip != null)
 		{
-			// Each Restart adds another AudioSource; Finish destroys only the last one stored.
-			audioSource = gameObject.AddComponent<AudioSource>();
+			// A restart while running plays the clip again on the same AudioSource.
+			if (audioSource == null)
+			{
+				audioSource = gameObject.AddComponent<AudioSource>();
+			}
 			audioSource.loop = true;
 			Utils.AudioUtils.PlayAudio(audioSource, loopAudioClip, AudioChannelType.Character);
 		}

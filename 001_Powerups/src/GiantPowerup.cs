@@ -48,10 +48,13 @@ public class GiantPowerup : ActivePowerup
 		MainGame.instance.ExitFreezeMode(true);
 		
 		// Scale, shadow and penguin are saved before being changed so RestorePenguin can put them
-		// back.
-		defaultShadowScale = playerController.blobShadow.scale;
-		defaultScale = playerController.transform.localScale;
-		defaultPenguinDescription = playerController.activePenguinDescription;
+		// back; a restart while running keeps the ones saved first.
+		if (defaultPenguinDescription == null)
+		{
+			defaultShadowScale = playerController.blobShadow.scale;
+			defaultScale = playerController.transform.localScale;
+			defaultPenguinDescription = playerController.activePenguinDescription;
+		}
 		
 		targetPenguinDescription = DescriptionDatabase.FindDescription<PenguinDescription>(70100);
 		
@@ -67,8 +70,8 @@ public class GiantPowerup : ActivePowerup
 			iTween.ScaleTo(playerController.gameObject, iTween.Hash("x", v.x, "y", v.y, "z", v.z, "time", scaleUpDuration, "easetype", iTween.EaseType.easeOutElastic));
 		}
 		
-		// The shared material is changed, so every renderer using it turns black; OnDestroy sets
-		// it again.
+		// The shared material is changed, so every renderer using it turns black; Finish and
+		// OnDestroy set it back to white.
 		carMaterial = playerController.penguinContent.GetComponentInChildren<Renderer>().sharedMaterial;
 		carMaterial.color = Color.black;
 		
@@ -80,6 +83,7 @@ public class GiantPowerup : ActivePowerup
 		
 		if (loopAudioClip != null)
 		{
+			DestroyAudioSource();
 			audioSource = gameObject.AddComponent<AudioSource>();
 			audioSource.loop = true;
 			Utils.AudioUtils.PlayAudio(audioSource, loopAudioClip, AudioChannelType.Character);
@@ -154,7 +158,7 @@ public class GiantPowerup : ActivePowerup
 		
 		RestorePenguin();
 
-		carMaterial.color = Color.black;
+		carMaterial.color = Color.white;
 
 		playerController.invincible = false;
 		
@@ -182,7 +186,7 @@ public class GiantPowerup : ActivePowerup
 	{
 		if (carMaterial != null)
 		{
-			carMaterial.color = Color.black;
+			carMaterial.color = Color.white;
 		}
 	}
 }
