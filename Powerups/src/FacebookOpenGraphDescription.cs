@@ -20,11 +20,11 @@ public class FacebookOpenGraphDescription : Description
 	{
 		base.InitializeFromXml(element);
 
-		foreach (var element2 in element.Elements("story"))
+		foreach (var storyElement in element.Elements("story"))
 		{
 			FacebookOpenGraphStoryDescription storyDescription = new FacebookOpenGraphStoryDescription();
 			
-			storyDescription.InitializeFromXml(element2);
+			storyDescription.InitializeFromXml(storyElement);
 
 			stories.Add(storyDescription);
 		}

@@ -23,7 +23,7 @@ public class GiantPowerup : ActivePowerup
 	
 	AudioSource audioSource;
 	
-	Material carMaterial;
+	Material penguinMaterial;
 	
 	float defaultShadowScale;
 	
@@ -72,8 +72,8 @@ public class GiantPowerup : ActivePowerup
 		
 		// The shared material is changed, so every renderer using it turns black; Finish and
 		// OnDestroy set it back to white.
-		carMaterial = playerController.penguinContent.GetComponentInChildren<Renderer>().sharedMaterial;
-		carMaterial.color = Color.black;
+		penguinMaterial = playerController.penguinContent.GetComponentInChildren<Renderer>().sharedMaterial;
+		penguinMaterial.color = Color.black;
 		
 		chaseCam = Camera.main.GetComponent<MonsterChaseCamera>();
 		// Camera values are saved here and put back in RestorePenguin; nothing shown changes them
@@ -124,7 +124,7 @@ public class GiantPowerup : ActivePowerup
 		// 0.0625 for that frame's lerp.
 		float t = (endingDuration - GetTimeLeft())/endingDuration/8;
 		
-		carMaterial.color = Color.Lerp(carMaterial.color, Color.white, t);
+		penguinMaterial.color = Color.Lerp(penguinMaterial.color, Color.white, t);
 	}
 	
 	private void RestorePenguin()
@@ -158,7 +158,7 @@ public class GiantPowerup : ActivePowerup
 		
 		RestorePenguin();
 
-		carMaterial.color = Color.white;
+		penguinMaterial.color = Color.white;
 
 		playerController.invincible = false;
 		
@@ -184,9 +184,9 @@ public class GiantPowerup : ActivePowerup
 	
 	private void OnDestroy()
 	{
-		if (carMaterial != null)
+		if (penguinMaterial != null)
 		{
-			carMaterial.color = Color.white;
+			penguinMaterial.color = Color.white;
 		}
 	}
 }

@@ -319,19 +319,19 @@ namespace Utils
         /// Bernstein sum of any degree, with k = Length - 1. With 3 points and t = 0.5 the weights
         /// are 0.25, 0.5 and 0.25.
         /// </summary>
-        public static Vector3 FindBezierPoint(float t, Vector3[] currentArray) {
+        public static Vector3 FindBezierPoint(float t, Vector3[] controlPoints) {
             if (t <= 0f) {
-                return currentArray[0];
+                return controlPoints[0];
             }
             if (t >= 1f) {
-                return currentArray[currentArray.Length - 1];
+                return controlPoints[controlPoints.Length - 1];
             }
 
             Vector3 result = Vector3.zero;
             float n_1 = 1f - t;
-            int k = currentArray.Length - 1;
+            int k = controlPoints.Length - 1;
             for (int i = 0; i <= k; i++) {
-                result += BinomialCoefficient(k, i) * Mathf.Pow(n_1, (float)(k - i)) * Mathf.Pow(t, (float)i) * currentArray[i];
+                result += BinomialCoefficient(k, i) * Mathf.Pow(n_1, (float)(k - i)) * Mathf.Pow(t, (float)i) * controlPoints[i];
             }
 
             return result;
