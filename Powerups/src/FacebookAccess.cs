@@ -318,9 +318,7 @@ public class FacebookAccess
 
 	public static bool IsSessionValid()
 	{
-		bool sessionValid = facebookWrapper.IsSessionValid();
-
-		return sessionValid;
+		return facebookWrapper.IsSessionValid();
 	}
 	
 	/// <summary>
@@ -367,9 +365,7 @@ public class FacebookAccess
 
 	public static bool HasBasicInfo()
 	{
-		bool hasBasicInfo = cache.HasUser();
-
-		return hasBasicInfo;
+		return cache.HasUser();
 	}
 
 	public static void QueryBasicInfo(Action<FacebookResponseType> completionHandler)

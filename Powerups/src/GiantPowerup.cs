@@ -174,8 +174,7 @@ public class GiantPowerup : ActivePowerup
 	/// </summary>
 	private void OnImpactDestroy()
 	{
-		int hitCoins = 0;
-		hitCoins = Mathf.FloorToInt(MainGame.instance.GetUpgradedValue<HitObstacleStatUpgradeDescription>(0));
+		int hitCoins = Mathf.FloorToInt(MainGame.instance.GetUpgradedValue<HitObstacleStatUpgradeDescription>(0));
 		if (hitCoins > 0)
 		{
 			MainGame.instance.RewardCoinsWithFlycons(hitCoins);

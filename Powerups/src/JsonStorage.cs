@@ -40,7 +40,7 @@ public class JsonStorage
 		T t = new T();
 		t.Initialize(value);
 
-		return (T)t;
+		return t;
 	}
 
 	public void Clear<T>()

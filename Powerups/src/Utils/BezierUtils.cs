@@ -331,7 +331,7 @@ namespace Utils
             float n_1 = 1f - t;
             int k = controlPoints.Length - 1;
             for (int i = 0; i <= k; i++) {
-                result += BinomialCoefficient(k, i) * Mathf.Pow(n_1, (float)(k - i)) * Mathf.Pow(t, (float)i) * controlPoints[i];
+                result += BinomialCoefficient(k, i) * Mathf.Pow(n_1, k - i) * Mathf.Pow(t, i) * controlPoints[i];
             }
 
             return result;
@@ -344,7 +344,7 @@ namespace Utils
             // Uses the symmetry C(n,k) = C(n,n-k) to keep the products small. For example, C(5,3)
             // becomes 20/2 = 10.
             k = (k > n / 2 ? n - k : k);
-            return (float)FallingPower(n, k) / (float)Factorial(k);
+            return (float)FallingPower(n, k) / Factorial(k);
         }
 
         /// <summary>

@@ -30,7 +30,7 @@ namespace Utils
             }
             else
             {
-                writer.Write((int)-1);
+                writer.Write(-1);
             }
         }
 
@@ -44,9 +44,7 @@ namespace Utils
             int id = reader.ReadInt32();
             if (id != -1)
             {
-                Description description = DescriptionDatabase.FindDescription(id);
-
-                return description;
+                return DescriptionDatabase.FindDescription(id);
             }
 
             return null;
@@ -233,9 +231,8 @@ namespace Utils
             using (MemoryStream outerStream = new MemoryStream())
             {
                 WriteCompressedBytes(bytes, outerStream);
-                byte[] compressedBytes = outerStream.ToArray();
 
-                return compressedBytes;
+                return outerStream.ToArray();
             }
         }
 
